@@ -41,8 +41,9 @@ namespace Update
                 process.Start();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Console.Out.WriteLine(ex.Message);
             }
         }
     }
