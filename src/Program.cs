@@ -16,7 +16,7 @@ namespace Update
                     webClient.DownloadFile(args[0], "c:\\TTmesaj\\" + "TTexcelSetup.msi");
                 try
                 {
-                    string baseDurum = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Microsoft\\ExcelAddinSetup\\";
+                    string baseDurum = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Microsoft\\ExcelAddinSetup\\";
                     Console.Out.WriteLine(baseDurum);
                     if (File.Exists(baseDurum + "Project1.dll"))
                     {
